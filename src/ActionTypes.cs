@@ -1,0 +1,11 @@
+/// <summary>
+/// Serializable so fields of this type can be stored and edited by Unity.
+/// </summary>
+[System.Serializable]
+public enum ActionTypes {
+	None,
+	Attack,
+	Defend,
+	Throw,
+	Pass
+}

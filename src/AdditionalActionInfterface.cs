@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers supply an extra action run through ExecuteAction.
+/// </summary>
+public interface AdditionalActionInfterface
+{
+	void ExecuteAction();
+}

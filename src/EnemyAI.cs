@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class EnemyAI : TurnBasedBehaviour
+{
+    public List<TurnBasedBehaviour> enemies;
+    private bool flag = true;
+    public int minDamage;
+    public int maxDamage;
+    public bool heavyAttackCharged;
+    // Start is called before the first frame update
+    void Start()
+    {
+        base.Start();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The flag makes sure only one delayed Attack is scheduled per turn.
+        if (GetTurn() && flag)
+        {
+            Invoke("Attack", 0.8f);
+            flag = false;
+        }
+    }
+
+    void Attack()
+    {
+        if (enemies.Count > 0)
+        {
+            if (heavyAttackCharged)
+            {
+                // The int version of Random.Range excludes its upper bound, so the last entry of
+                // enemies is never picked while there is more than one.
+                enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage*6, maxDamage*6));
+                heavyAttackCharged = false;
+            }
+            else if (Random.Range(0, 100) > 70)
+            {
+                TurnManager.message = "Charging stronger attack!";
+                heavyAttackCharged = true;
+            }
+            else
+            {
+                TurnManager.message = "Attacking!";
+                enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage, maxDamage));
+            }
+            // The turn passes only if there is a target; with an empty list the enemy keeps its
+            // turn and tries again every 0.8 s.
+            SetTurn(false);
+        }
+        flag = true;
+    }
+}

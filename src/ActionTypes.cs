@@ -3,7 +3,7 @@
 /// </summary>
 [System.Serializable]
 public enum ActionTypes {
-	None,
+	NONE,
 	Attack,
 	Defend,
 	Throw,

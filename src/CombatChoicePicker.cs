@@ -76,10 +76,10 @@ public class CombatChoicePicker : TurnBasedBehaviour
             {
                 if (previousChoices.Count > 0)
                 {
-                    // The history is read from index 0, while LoadCChoice appends to its end, so
-                    // Escape returns to the oldest menu, not the last one.
-                    LoadCChoice(previousChoices[0], false);
-                    previousChoices.RemoveAt(0);
+                    // LoadCChoice appends to the end of the history, so Escape takes the last entry,
+                    // the menu shown before this one.
+                    LoadCChoice(previousChoices[previousChoices.Count - 1], false);
+                    previousChoices.RemoveAt(previousChoices.Count - 1);
                 }
             }
 

@@ -33,9 +33,9 @@ public class EnemyAI : TurnBasedBehaviour
         {
             if (heavyAttackCharged)
             {
-                // The int version of Random.Range excludes its upper bound, so the last entry of
-                // enemies is never picked while there is more than one.
-                enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage*6, maxDamage*6));
+                // The int version of Random.Range excludes its upper bound, so enemies.Count lets
+                // every entry be picked.
+                enemies[Random.Range(0, enemies.Count)].hbs.Damage(Random.Range(minDamage*6, maxDamage*6));
                 heavyAttackCharged = false;
             }
             else if (Random.Range(0, 100) > 70)
@@ -46,7 +46,7 @@ public class EnemyAI : TurnBasedBehaviour
             else
             {
                 TurnManager.message = "Attacking!";
-                enemies[Random.Range(0, enemies.Count - 1)].hbs.Damage(Random.Range(minDamage, maxDamage));
+                enemies[Random.Range(0, enemies.Count)].hbs.Damage(Random.Range(minDamage, maxDamage));
             }
             // The turn passes only if there is a target; with an empty list the enemy keeps its
             // turn and tries again every 0.8 s.

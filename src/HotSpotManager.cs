@@ -95,8 +95,7 @@ public class HotSpotManager : CommonBehaviour
     }
 
     /// <summary>
-    /// Markers are not activated here. This only schedules the hide check for objects whose parent
-    /// name is listed.
+    /// Like ShowAllHotSpots, but only for objects whose parent name is listed.
     /// </summary>
     public void ShowCertainHotSpots(string[] names, float fadeStart, float fadeEnd)
     {
@@ -108,6 +107,7 @@ public class HotSpotManager : CommonBehaviour
             {
                 if(name == parentName)
                 {
+                    go.transform.GetChild(0).gameObject.SetActive(true);
                     StartCoroutine(SwitchOffHotSpot(go.transform.GetChild(0).gameObject, go.transform.parent.gameObject, 3));
                     break;
                 }

@@ -117,6 +117,12 @@ public class TargetPointController : MonoBehaviour
             QueueManager.inventarManager.GetComponent<InventoryController>().AddToInventory(QueueManager.itemName);
             QueueManager.actionType = QueueManager.ActionTypes.None;
             QueueManager.itemName = "";
+            // As for Look, an item without a take text shows the "Default" one.
+            string message = "";
+            QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeTextList.TryGetValue(itemName, out message);
+            if (message == "" || message == null)
+                message = QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeTextList["Default"];
+            DialogSystem.SimpleDialogue.Instance.ShowMessage(message);
             QueueManager.gameFlowLogic.GetComponent<LookAtAndTakeTextsAndActions>().TakeAdditionalActions.TryGetValue(itemName, out aai);
             if (aai != null)
                 aai.ExecuteAction();

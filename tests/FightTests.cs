@@ -32,6 +32,12 @@ public class FightTests
         play.Run("key Return");
         Assert.Equal("Punch|Heavy blow|Tricks", Menu());
         Assert.Equal("Attacks was selected!", TurnManager.message);
+        play.Run("key UpArrow", "key Return");
+        Assert.Equal("Throw|Taunt|", Menu());
+        play.Run("key Escape");
+        Assert.Equal("Punch|Heavy blow|Tricks", Menu());
+        play.Run("key Escape");
+        Assert.Equal("Attacks|Defend|Focus", Menu());
         play.Run("key Escape");
         Assert.Equal("Attacks|Defend|Focus", Menu());
     }
@@ -105,5 +111,16 @@ public class FightTests
 
         play.Until(() => picker.GetTurn(), 3).Run("key UpArrow", "key Return", "key DownArrow", "key Return");
         Assert.Equal(1.5f, enemy.dmgMulti);
+    }
+
+    [Fact]
+    public void EnemyCanHitEachOfItsTargets()
+    {
+        Play play = Play.Fight();
+        EnemyAI enemyAI = Play.Get<EnemyAI>("Enemy");
+        enemyAI.enemies.Add(enemyAI);
+        for (int attack = 0; attack < 20; attack++)
+            enemyAI.SendMessage("Attack");
+        Assert.True(Play.Get<HealthBarScript>("Enemy").goalPercentage < 100);
     }
 }

@@ -57,18 +57,27 @@ public class RoomTests
     }
 
     [Fact]
-    public void TakingTheWoolPutsItIntoTheInventory()
+    public void TakingTheWoolPutsItIntoTheInventoryAndShowsItsText()
     {
-        Play.WithWool();
+        Play play = Play.WithWool();
         Assert.False(Active("Wool"));
         Assert.Equal("Wool", Play.Get<Image>("Inventory_Wool").sprite.texture.name);
         Assert.False(Active("Inventory_Wool"));
+        play.Until(() => Play.Message == "I don't know why.. But ok. I'll tear off a thread from the ball.", 3);
+    }
+
+    [Fact]
+    public void TakingAnItemWithoutATextShowsTheDefaultOne()
+    {
+        Play play = new Play(playerWon: true).Run("wait 10");
+        Play.Get<LookAtAndTakeTextsAndActions>("GameFlowLogic").TakeTextList.Remove("Wool");
+        play.Run("point Wool", "click Wool/HotSpot/Marker/Take").Until(() => Play.Message == "Ok..", 5);
     }
 
     [Fact]
     public void InventoryOpensLooksUsesAndDrops()
     {
-        Play play = Play.WithWool().Run("rightclick");
+        Play play = Play.WithWool().Until(() => Play.Message == "").Run("rightclick");
         Assert.True(Active("InventoryManager/Panel"));
         play.Run("rightclick");
         Assert.False(Active("InventoryManager/Panel"));
@@ -127,5 +136,16 @@ public class RoomTests
         Assert.IsType<CatAction>(combinations.GetCombinationAction("Wool", "Cat_001"));
         Assert.IsType<CatAction>(combinations.GetCombinationAction("Cat_001", "Wool"));
         Assert.Null(combinations.GetCombinationAction("Wool", "Wool"));
+    }
+
+    [Fact]
+    public void ShowCertainHotSpotsShowsTheNamedMarkersThenHidesThem()
+    {
+        Play play = new Play().Run("wait 0.1");
+        Play.Get<HotSpotManager>("GameObjectManager").ShowCertainHotSpots(new[] { "Cat_001" }, 0, 1);
+        Assert.True(Active("Cat_001/HotSpot/Marker"));
+        Assert.False(Active("Wool/HotSpot/Marker"));
+        play.Run("wait 3.1");
+        Assert.False(Active("Cat_001/HotSpot/Marker"));
     }
 }

@@ -204,14 +204,12 @@ namespace UnityEngine
     public class Gradient
     {
         /// <summary>
-        /// Ordered by time.
+        /// At least one, ordered by time.
         /// </summary>
-        public GradientColorKey[] colorKeys = new GradientColorKey[0];
+        public GradientColorKey[] colorKeys;
 
         public Color Evaluate(float time)
         {
-            if (colorKeys.Length == 0)
-                return Color.white;
             GradientColorKey previous = colorKeys[0];
             foreach (GradientColorKey key in colorKeys)
             {

@@ -74,7 +74,7 @@ public static class Scenes
         GameObject fader = Make("Fader", null, 0, 10, 0);
         Image black = Make("BlackScreen", fader, 0, 0, 0).AddComponent<Image>();
         black.color = Color.black;
-        black.gameObject.AddComponent<Animator>();
+        black.gameObject.AddComponent<Animator>().SetBool("blackScreenActive", true);
         fader.AddComponent<FadeController>().blackImage = black;
 
         gameObjectManager.AddComponent<ManagedObjectsCollection>().objectsToManage = new[] { "HotSpot", "Light", "TargetPoint" };

@@ -76,6 +76,10 @@ public class FightTests
         Assert.True(TurnManager.playerWon);
         play.Until(() => Play.Message.Length > 10);
         Assert.StartsWith("Alex: Al", Play.Message);
+
+        Animator fader = Play.Get<Animator>("BlackScreen");
+        Assert.True(fader.GetBool("blackScreenActive"));
+        play.Until(() => !fader.GetBool("blackScreenActive"), 5);
     }
 
     [Fact]

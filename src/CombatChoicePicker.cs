@@ -176,11 +176,12 @@ public class CombatChoicePicker : TurnBasedBehaviour
         int i_subchoice = 0;
         foreach (CombatChoices _subchoices in subchoices)
         {
-            // Shows the turns left in brackets, for example "Hit\n(1)" when lastUse + CoolDown -
-            // turnNumber is 2; at 1 or less no number is shown.
-            if(_subchoices.Move.ActionType != ActionTypes.NONE && _subchoices.Move.CoolDown > 0 && _subchoices.Move.lastUse + _subchoices.Move.CoolDown -TurnManager.turnNumber > 1)
+            // Shows the turns left before the move can be picked, counted from this turn while it
+            // is the player's and from the next one after a move, for example "Hit\n(1)" when
+            // lastUse + CoolDown - turnNumber is 1 in the player's turn or 2 just after a move.
+            if(_subchoices.Move.ActionType != ActionTypes.NONE && _subchoices.Move.CoolDown > 0 && _subchoices.Move.lastUse + _subchoices.Move.CoolDown -TurnManager.turnNumber > (GetTurn() ? 0 : 1))
             {
-                textObjects[i_subchoice].text =  CombatChoices.Texts[i_subchoice] + "\n" +"(" +  (_subchoices.Move.lastUse +_subchoices.Move.CoolDown - TurnManager.turnNumber - 1) + ")";
+                textObjects[i_subchoice].text =  CombatChoices.Texts[i_subchoice] + "\n" +"(" +  (_subchoices.Move.lastUse +_subchoices.Move.CoolDown - TurnManager.turnNumber - (GetTurn() ? 0 : 1)) + ")";
             }
             else
             {

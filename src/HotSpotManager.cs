@@ -145,7 +145,12 @@ public class HotSpotManager : CommonBehaviour
             }
         }
 
-        currentActiveSingleHotSpot = null;
+        // Only the check for the current hotspot forgets it; an older one for another hotspot
+        // leaves it for DisableCurrentActiveSingleHotSpot.
+        if (currentActiveSingleHotSpot == hotSpot.transform.parent.gameObject)
+        {
+            currentActiveSingleHotSpot = null;
+        }
         hotSpot.SetActive(false);
         // The marker must have at least three children, or GetChild throws.
         hotSpot.transform.GetChild(1).gameObject.SetActive(false);

@@ -37,9 +37,11 @@ public class InventoryController : MonoBehaviour
         foreach (KeyValuePair<string, GameObject> var in inventoryObjects)
         {
             var posX = var.Value.transform.localPosition;
-            // Only X advances per item, and currentRow is never changed here. E.g. the third item
-            // sits at x 300 with offset 150.
-            var.Value.transform.localPosition = new Vector3(i * positionXOffset, currentRow, 0);
+            // iconsPerRow items fill a row, and each further row sits positionYOffset lower. E.g.
+            // with 3 per row and offsets of 150, the fourth item sits at x 0, y -150.
+            currentRow = i / iconsPerRow;
+            currentCell = i % iconsPerRow;
+            var.Value.transform.localPosition = new Vector3(currentCell * positionXOffset, -currentRow * positionYOffset, 0);
             i++;
         }
     }

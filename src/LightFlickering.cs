@@ -49,9 +49,8 @@ public class LightFlickering : MonoBehaviour
         }
         
         forward = !forward;
-        // Each pass nests one more coroutine inside the last, so the chain grows for as long as
-        // the object lives.
-        yield return StartCoroutine(DoFlickering());
+        // The next pass runs as a coroutine of its own and this one ends, so passes do not nest.
+        StartCoroutine(DoFlickering());
     }
 
 }

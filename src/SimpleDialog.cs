@@ -8,7 +8,7 @@ public class SimpleDialog : MonoBehaviour
 
     private void Start()
     {
-        instance = new SimpleDialog();
+        instance = this;
     }
 
     /// <summary>

@@ -28,10 +28,12 @@ public class TurnManager : MonoBehaviour
     {
         Debug.Log(playerWon);
         text.text = message;
-        // A destroyed actor compares equal to null in Unity and is dropped from the loop.
+        // A destroyed actor compares equal to null in Unity and is dropped from the loop; the
+        // turn goes to the actor after it.
         if (actorLoop.Peek() == null)
         {
             actorLoop.Dequeue();
+            actorLoop.Peek().SetTurn(true);
         }
 
         // The turn passes only when the current actor has ended its turn and its health bar has

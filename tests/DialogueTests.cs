@@ -13,6 +13,8 @@ public class DialogueTests
         play.Until(() => Play.Get<Text>("ChoiceA").text != "");
         Assert.Equal("Let's give it a  try", Play.Get<Text>("ChoiceA").text);
         Assert.Equal("", Play.Get<Text>("ChoiceB").text);
+        play.Run("click ChoiceB", "wait 1");
+        Assert.Equal("Let's give it a  try", Play.Get<Text>("ChoiceA").text);
 
         play.Run("click ChoiceA", "wait 1");
         Assert.Equal("Alex: Yet I will give it a try", Play.Message);

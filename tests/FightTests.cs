@@ -66,6 +66,19 @@ public class FightTests
     }
 
     [Fact]
+    public void ADestroyedActorPassesItsTurnOnWithinTheRound()
+    {
+        Play play = Play.Fight().Run("key Return", "key Return", "wait 0.1");
+        Assert.True(Play.Get<EnemyAI>("Enemy").GetTurn());
+        int round = TurnManager.turnNumber;
+
+        Object.Destroy(Play.Find("Enemy"));
+        play.Run("wait 0.1");
+        Assert.True(Play.Get<CombatChoicePicker>("Player").GetTurn());
+        Assert.Equal(round, TurnManager.turnNumber);
+    }
+
+    [Fact]
     public void WinningOpensTheRoomWithTheCatDialogue()
     {
         Play play = Play.Fight().Run("key Return");

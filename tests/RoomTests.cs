@@ -67,6 +67,18 @@ public class RoomTests
     }
 
     [Fact]
+    public void InventoryIconsFillRowsOfThree()
+    {
+        new Play().Run("wait 0.1");
+        InventoryController inventory = Play.Get<InventoryController>("InventoryManager");
+        foreach (string item in new[] { "Wool", "Pizza", "Flower", "Picture" })
+            inventory.AddToInventory(item);
+
+        Assert.Equal(new Vector3(300, 0, 0), Play.Find("Inventory_Flower").transform.localPosition);
+        Assert.Equal(new Vector3(0, -150, 0), Play.Find("Inventory_Picture").transform.localPosition);
+    }
+
+    [Fact]
     public void TakingAnItemWithoutATextShowsTheDefaultOne()
     {
         Play play = new Play(playerWon: true).Run("wait 10");

@@ -188,7 +188,7 @@ id IDREF #REQUIRED>
             // do nothing.
             if (decisionIsOpen && !messageSystemOccupied)
             {
-                List<string> messages = new List<string>();
+                List<string> messages = null;
                 int i = 0;
                 string command = null;
                 string cont = null;
@@ -213,6 +213,12 @@ id IDREF #REQUIRED>
                     i++;
                 }
 
+                // A side with no response, such as the right one of a single choice, keeps the
+                // decision open.
+                if (messages == null)
+                {
+                    return;
+                }
                 IEnumerator cr = ShowMessages(messages, false, 0, command, cont);
                 StartCoroutine(cr);
                 // Closing the decision before the reply starts keeps a second click from choosing

@@ -70,10 +70,9 @@ public class HealthBarScript : MonoBehaviour
         goalPercentage = (int)(hp / (float)maxhp * 100);
         dmgMulti = 1.0f;
         // The shake strength is the fraction of the bar lost, for example 100 to 70 gives 0.3.
-        float impactForce = (float)(lastGoal - goalPercentage) / 100f;
+        float impactForce = (lastGoal - goalPercentage) / 100f;
         Debug.Log("Did " + dmg + " Damage to " + this.gameObject.name + " that is " + goalPercentage + "% of their total " + maxhp + " hitpoints, the impact force is: " + impactForce);
-        var co = Impact(impactForce);
-        StartCoroutine(co);
+        StartCoroutine(Impact(impactForce));
     }
 
     public IEnumerator Impact(float impactForce)

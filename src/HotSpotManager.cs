@@ -86,7 +86,6 @@ public class HotSpotManager : CommonBehaviour
     /// </summary>
     public void ShowAllHotSpots(float fadeStart, float fadeEnd)
     {
-        GameObject targetGameObject = null;
         foreach (GameObject go in hotspotObjects)
         {
             go.transform.GetChild(0).gameObject.SetActive(true);
@@ -99,7 +98,6 @@ public class HotSpotManager : CommonBehaviour
     /// </summary>
     public void ShowCertainHotSpots(string[] names, float fadeStart, float fadeEnd)
     {
-        GameObject targetGameObject = null;
         foreach (GameObject go in hotspotObjects)
         {
             string parentName = go.transform.parent.name;

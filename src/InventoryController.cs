@@ -36,7 +36,6 @@ public class InventoryController : MonoBehaviour
         // the order items were added.
         foreach (KeyValuePair<string, GameObject> var in inventoryObjects)
         {
-            var posX = var.Value.transform.localPosition;
             // iconsPerRow items fill a row, and each further row sits positionYOffset lower. E.g.
             // with 3 per row and offsets of 150, the fourth item sits at x 0, y -150.
             currentRow = i / iconsPerRow;
@@ -48,7 +47,7 @@ public class InventoryController : MonoBehaviour
 
     public void AddToInventory(string iconName)
     {
-        GameObject go = Instantiate(itemIconPrefab, canvasObject.transform) as GameObject;
+        GameObject go = Instantiate(itemIconPrefab, canvasObject.transform);
         go.GetComponent<InventoryIconInputController>().currentIconName = iconName;
         go.name = "Inventory_" + iconName;
         // A name already in the inventory throws here, after the icon object has been

@@ -33,7 +33,7 @@ public class SelectedObjectController : MonoBehaviour
     public void SetSelectedItem(Sprite icon, string itemName)
     {
         // The cursor's hot spot is the icon's top-left corner.
-        Cursor.SetCursor(icon.texture, new Vector2(0, 0), CursorMode.Auto);
+        Cursor.SetCursor(icon.texture, Vector2.zero, CursorMode.Auto);
         cursorIsObject = true;
         selectedItemName = itemName;
     }

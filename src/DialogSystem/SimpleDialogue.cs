@@ -219,8 +219,7 @@ id IDREF #REQUIRED>
                 {
                     return;
                 }
-                IEnumerator cr = ShowMessages(messages, false, 0, command, cont);
-                StartCoroutine(cr);
+                StartCoroutine(ShowMessages(messages, false, 0, command, cont));
                 // Closing the decision before the reply starts keeps a second click from choosing
                 // again.
                 decisionIsOpen = false;
@@ -263,8 +262,7 @@ id IDREF #REQUIRED>
         {
             List<string> messages = new List<string>();
             messages.Add(message);
-            IEnumerator cr = ShowMessages(messages, false);
-            StartCoroutine(cr);
+            StartCoroutine(ShowMessages(messages, false));
         }
 
 

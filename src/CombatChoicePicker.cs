@@ -115,22 +115,22 @@ public class CombatChoicePicker : TurnBasedBehaviour
         }
     }
 
-    private void HandleAction(Action ec)
+    private void HandleAction(Action move)
     {
         // TmpDmgMulti goes onto the player's own health bar and is reset after the next hit it
         // takes, so it acts as a one-hit defence factor.
-        hbs.dmgMulti = ec.TmpDmgMulti;
+        hbs.dmgMulti = move.TmpDmgMulti;
         // Random.Range with ints excludes MaxDamage; the result is then scaled by Strengthened and
         // cut to a whole number.
-        enemy.Damage((int)(Strengthened * Random.Range(ec.MinDamage, ec.MaxDamage)));
-        ec.lastUse = TurnManager.turnNumber;
+        enemy.Damage((int)(Strengthened * Random.Range(move.MinDamage, move.MaxDamage)));
+        move.lastUse = TurnManager.turnNumber;
         SetTurn(false);
-        if(ec.StrengthenSelf > Strengthened)
+        if(move.StrengthenSelf > Strengthened)
         {
-            Strengthened = ec.StrengthenSelf;
+            Strengthened = move.StrengthenSelf;
         }
         // The enemy takes this factor on its next hit only, because Damage resets dmgMulti to 1.
-        enemy.dmgMulti = ec.WeakenEnemyDef;
+        enemy.dmgMulti = move.WeakenEnemyDef;
         LoadCooldowns();
     }
 
@@ -174,14 +174,14 @@ public class CombatChoicePicker : TurnBasedBehaviour
     private void LoadCooldowns()
     {
         int i_subchoice = 0;
-        foreach (CombatChoices _subchoices in subchoices)
+        foreach (CombatChoices subchoice in subchoices)
         {
             // Shows the turns left before the move can be picked, counted from this turn while it
             // is the player's and from the next one after a move, for example "Hit\n(1)" when
             // lastUse + CoolDown - turnNumber is 1 in the player's turn or 2 just after a move.
-            if(_subchoices.Move.ActionType != ActionTypes.NONE && _subchoices.Move.CoolDown > 0 && _subchoices.Move.lastUse + _subchoices.Move.CoolDown -TurnManager.turnNumber > (GetTurn() ? 0 : 1))
+            if(subchoice.Move.ActionType != ActionTypes.NONE && subchoice.Move.CoolDown > 0 && subchoice.Move.lastUse + subchoice.Move.CoolDown -TurnManager.turnNumber > (GetTurn() ? 0 : 1))
             {
-                textObjects[i_subchoice].text =  CombatChoices.Texts[i_subchoice] + "\n" +"(" +  (_subchoices.Move.lastUse +_subchoices.Move.CoolDown - TurnManager.turnNumber - (GetTurn() ? 0 : 1)) + ")";
+                textObjects[i_subchoice].text =  CombatChoices.Texts[i_subchoice] + "\n" +"(" +  (subchoice.Move.lastUse +subchoice.Move.CoolDown - TurnManager.turnNumber - (GetTurn() ? 0 : 1)) + ")";
             }
             else
             {

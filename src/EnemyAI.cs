@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class EnemyAI : TurnBasedBehaviour
 {
     public List<TurnBasedBehaviour> enemies;
-    private bool flag = true;
+    private bool canScheduleAttack = true;
     public int minDamage;
     public int maxDamage;
     public bool heavyAttackCharged;
@@ -19,11 +19,11 @@ public class EnemyAI : TurnBasedBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The flag makes sure only one delayed Attack is scheduled per turn.
-        if (GetTurn() && flag)
+        // canScheduleAttack makes sure only one delayed Attack is scheduled per turn.
+        if (GetTurn() && canScheduleAttack)
         {
             Invoke("Attack", 0.8f);
-            flag = false;
+            canScheduleAttack = false;
         }
     }
 
@@ -52,6 +52,6 @@ public class EnemyAI : TurnBasedBehaviour
             // turn and tries again every 0.8 s.
             SetTurn(false);
         }
-        flag = true;
+        canScheduleAttack = true;
     }
 }

@@ -15,13 +15,13 @@ public class FlowControl : MonoBehaviour
     public void DoDelayedAction()
     {
         // Only starts the coroutine; the caller continues at once.
-        StartCoroutine(DoDelayedAction1());
+        StartCoroutine(DoDelayedActionRoutine());
     }
     /// <summary>
     /// The five-second wait lets the light fades and the cat swap play before the screen goes
     /// black.
     /// </summary>
-    IEnumerator DoDelayedAction1()
+    IEnumerator DoDelayedActionRoutine()
     {
         yield return new WaitForSeconds(5);
         

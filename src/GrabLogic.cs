@@ -25,8 +25,8 @@ public class GrabLogic : EventTrigger
 
         // A scene object named item name plus "_Target", e.g. "Wool_Target", must exist as the
         // walk point.
-        var item = GameObject.Find(QueueManager.itemName + "_Target");
-        characterControlComponent.GoToDestination(item.transform);
+        var targetPoint = GameObject.Find(QueueManager.itemName + "_Target");
+        characterControlComponent.GoToDestination(targetPoint.transform);
     }
 
     // Use this for initialization

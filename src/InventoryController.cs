@@ -34,13 +34,13 @@ public class InventoryController : MonoBehaviour
         int i = 0;
         // Slots follow Dictionary enumeration order. After a removal, that order need not match
         // the order items were added.
-        foreach (KeyValuePair<string, GameObject> var in inventoryObjects)
+        foreach (KeyValuePair<string, GameObject> entry in inventoryObjects)
         {
             // iconsPerRow items fill a row, and each further row sits positionYOffset lower. E.g.
             // with 3 per row and offsets of 150, the fourth item sits at x 0, y -150.
             currentRow = i / iconsPerRow;
             currentCell = i % iconsPerRow;
-            var.Value.transform.localPosition = new Vector3(currentCell * positionXOffset, -currentRow * positionYOffset, 0);
+            entry.Value.transform.localPosition = new Vector3(currentCell * positionXOffset, -currentRow * positionYOffset, 0);
             i++;
         }
     }

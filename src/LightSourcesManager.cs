@@ -36,11 +36,11 @@ public class LightSourcesManager : CommonBehaviour
         
 	}
 
-    public IEnumerator FadeLightRoutine(GameObject l, float fadeStart, float fadeEnd, float fadeTime)
+    public IEnumerator FadeLightRoutine(GameObject lightObject, float fadeStart, float fadeEnd, float fadeTime)
     {
         float t = 0.0f;
-        Light currentLight = l.GetComponent<Light>();
-        LightFlickering lf = l.GetComponent<LightFlickering>();
+        Light currentLight = lightObject.GetComponent<Light>();
+        LightFlickering lf = lightObject.GetComponent<LightFlickering>();
 
         // The arguments are replaced: every fade runs from 0 to the LightFlickering component's
         // lightMax.

@@ -20,8 +20,8 @@ public class LookAtLogic : EventTrigger
         QueueManager.itemName = transform.parent.parent.parent.gameObject.name;
         QueueManager.gameFlowLogic = gameFlowLogic;
 
-        var item = GameObject.Find(QueueManager.itemName + "_Target");
-        characterControlComponent.GoToDestination(item.transform);
+        var targetPoint = GameObject.Find(QueueManager.itemName + "_Target");
+        characterControlComponent.GoToDestination(targetPoint.transform);
     }
 
 
